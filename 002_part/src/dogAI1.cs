@@ -31,8 +31,8 @@ public class dogAI1 : MonoBehaviour {
 	}
 
 	void LateUpdate () {
-		// A missing key reads as 0, so the ally moves until the flag is set nonzero.
-		if(PlayerPrefs.GetInt("missionComplete") == 0){
+		// The ally moves until the mission is complete.
+		if(!GuiController.missionComplete){
 			if (target){
 				var d = Vector3.Distance(myTransform.position, target.position);
 				// With range and range2 both 10, this turn-only band is only d == 10.

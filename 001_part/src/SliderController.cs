@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class SliderController : MonoBehaviour
+{
+	// GuiController's Menu button clears it; nothing reads it yet.
+	public static bool dogSelection;
+}
