@@ -87,6 +87,8 @@ public static class Program
 		{
 			if (!string.IsNullOrEmpty (text.text)) Console.WriteLine ("  " + text.name + ": " + text.text);
 		}
+		var sounds = UnityEngine.Object.FindObjectsOfType (typeof (AudioSource)).Where (a => ((AudioSource) a).enabled);
+		Console.WriteLine ("  sounds on: " + string.Join (" ", sounds.Select (a => a.name)));
 		foreach (var actor in Scenes.actors.Where (a => a && a.activeInHierarchy)) 
 		{
 			var animation = actor.GetComponent<Animation> ();

@@ -338,8 +338,10 @@ namespace UnityEngine
 
 		public static void Release (KeyCode key) => released.Add (key);
 
-		public static void Run (float seconds, float step = 1 / 60f)
+		// Frames of 1/60 s.
+		public static void Run (float seconds)
 		{
+			const float step = 1 / 60f;
 			for (int i = Math.Max (1, (int) Math.Round (seconds / step)); i > 0 && !quit; i--) Frame (step);
 		}
 
@@ -443,7 +445,7 @@ namespace UnityEngine.AI
 	{
 		public float speed = 3.5f;
 		public bool isStopped;
-		public Vector3 destination;
+		Vector3 destination;
 		bool going;
 
 		public bool SetDestination (Vector3 target)

@@ -29,6 +29,7 @@ public class GameTests
 	static T Get<T> (string name) => GameObject.Find (name).GetComponent<T> ();
 	static bool Shown (string name) => GameObject.Find (name) != null;
 	static GuiController Gui => Get<GuiController> ("GameManager");
+	static bool Controls => Gui.MobileContoller.GetComponent<Canvas> ().enabled;
 	static Vector3 At (string name) => GameObject.Find (name).transform.position;
 	static void Move (string name, float x, float z) => GameObject.Find (name).transform.position = new Vector3 (x, 0, z);
 
@@ -199,7 +200,7 @@ public class GameTests
 		Load ("MissionMode", 20);
 		Assert.Equal (15, PlayerPrefs.GetInt ("SelectMission"));
 		Assert.True (Shown ("AimButton"));
-		Assert.False (Gui.MobileContoller.GetComponent<Canvas> ().enabled);
+		Assert.False (Controls);
 		Host.Run (1);
 		var message = Gui.message[15];
 		Assert.InRange (Gui.objectiveText.text.Length, 4, 6);
@@ -212,7 +213,7 @@ public class GameTests
 		Gui.BtnController ("Start");
 		Assert.Equal (1, Time.timeScale);
 		Assert.False (Shown ("PanelObjective"));
-		Assert.True (Gui.MobileContoller.GetComponent<Canvas> ().enabled);
+		Assert.True (Controls);
 	}
 
 	[Fact]
@@ -224,28 +225,23 @@ public class GameTests
 		Time.timeScale = 0;
 		Gui.BtnController ("Start");
 		Assert.Equal (0, Time.timeScale);
-		Assert.False (Gui.MobileContoller.GetComponent<Canvas> ().enabled);
+		Assert.False (Controls);
 	}
 
 	[Fact]
 	public void PauseMenu_PausesResumesRestartsAndGoesToTheMenu ()
 	{
 		Play ();
-		var sound = Gui.Sound.GetComponent<AudioSource> ();
-		Gui.BtnController ("Pause");
-		Assert.True (Shown ("PausePanel"));
-		Assert.True (GuiController.pause);
-		Assert.Equal (0, Time.timeScale);
-		Assert.False (sound.enabled);
-		Assert.False (Gui.MobileContoller.GetComponent<Canvas> ().enabled);
+		foreach (var paused in new[] { true, false }) 
+		{
+			Gui.BtnController (paused ? "Pause" : "Resume");
+			Assert.Equal (paused, Shown ("PausePanel"));
+			Assert.Equal (paused, GuiController.pause);
+			Assert.Equal (paused ? 0 : 1, Time.timeScale);
+			Assert.Equal (!paused, Gui.Sound.GetComponent<AudioSource> ().enabled);
+			Assert.Equal (!paused, Controls);
+		}
 		Assert.Contains ("Heyzap: show interstitial", output.ToString ());
-
-		Gui.BtnController ("Resume");
-		Assert.False (Shown ("PausePanel"));
-		Assert.False (GuiController.pause);
-		Assert.Equal (1, Time.timeScale);
-		Assert.True (sound.enabled);
-		Assert.True (Gui.MobileContoller.GetComponent<Canvas> ().enabled);
 
 		var before = Gui;
 		Gui.BtnController ("Restart");
@@ -320,7 +316,7 @@ public class GameTests
 		Assert.True (Gui.levelChecker[2]);
 		Assert.True (Shown ("CautionPanel"));
 		Assert.StartsWith ("C", Gui.cautionText.text);
-		Assert.False (Gui.MobileContoller.GetComponent<Canvas> ().enabled);
+		Assert.False (Controls);
 		Assert.Equal (2, PlayerPrefs.GetInt ("SelectDog"));
 		Assert.True (player.GetBool ("Kick"));
 		Assert.False (player.GetBool ("Close"));
@@ -329,7 +325,7 @@ public class GameTests
 		Assert.False (Get<EnemyAI> ("Enemy").enabled);
 		Host.Run (2.5f);
 		Assert.False (Shown ("CautionPanel"));
-		Assert.True (Gui.MobileContoller.GetComponent<Canvas> ().enabled);
+		Assert.True (Controls);
 		Assert.True (Get<EnemyAI> ("Enemy").enabled);
 	}
 
