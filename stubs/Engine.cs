@@ -128,7 +128,7 @@ namespace UnityEngine
 			set {
 				var shift = value - pos;
 				pos = value;
-				foreach (var o in Host.objects.ToArray ())
+				foreach (var o in Host.objects)
 					if (ReferenceEquals (o.transform.parent, this)) o.transform.position += shift;
 			}
 		}
