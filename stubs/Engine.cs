@@ -324,7 +324,8 @@ namespace UnityEngine
 		public static void Load (string name)
 		{
 			pending = null;
-			foreach (var o in objects.ToArray ()) o.Kill ();
+			foreach (var o in objects) o.dead = true;
+			objects.Clear ();
 			timers.Clear ();
 			scene = name;
 			loading = true;
