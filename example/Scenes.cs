@@ -154,8 +154,6 @@ public static class Scenes
 
 		var ally = Make ("Ally", level, list: actors, x: -2, z: -4).AddComponent<dogAI1> ();
 		ally.stop = 1.5f;
-		ally.range = 40;
-		ally.range2 = 40;
 		ally.gameObject.AddComponent<Animation> ();
 
 		var enemy = Make ("Enemy", level, list: actors, z: 25);

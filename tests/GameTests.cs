@@ -22,6 +22,7 @@ public class GameTests
 		Host.quit = false;
 		PlayerSelection_Script.BIKEIndex = 0;
 		GameManager.levelCounter = 0;
+		GameManager.randomNumbers = null;
 		Console.SetOut (output);
 		Scenes.Register ();
 	}
@@ -187,6 +188,18 @@ public class GameTests
 		Assert.Equal (GameManager.randomNumbers[1], PlayerPrefs.GetInt ("SelectLevel"));
 		Assert.True (Shown ("Level" + (GameManager.randomNumbers[1] + 1)));
 
+		// Mission 0's slot keeps the order; only the menu has a new one drawn.
+		var order = GameManager.randomNumbers;
+		GameManager.levelCounter = Array.IndexOf (order, 0);
+		Gui.BtnController ("Restart");
+		Host.Run (0.1f);
+		Gui.BtnController ("Restart");
+		Host.Run (0.1f);
+		Assert.Same (order, GameManager.randomNumbers);
+		Menu ();
+		Load ("EndlessMode", 0);
+		Assert.NotSame (order, GameManager.randomNumbers);
+
 		Load ("MissionMode", 4);
 		Assert.True (Gui.GetComponent<LevelHandler> ().enabled);
 		Assert.False (Gui.GetComponent<EndlessHandler> ().enabled);
@@ -280,7 +293,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Reward_PaysTheMissionsBonusAndUnlocksTheNext_UpToMissionTwelve ()
+	public void Reward_PaysTheMissionsBonusAndUnlocksTheNext_UpToTheLastMission ()
 	{
 		Load ("MissionMode", 0);
 		var panel = Gui.MissionCompletePanel;
@@ -300,7 +313,14 @@ public class GameTests
 		panel.SetActive (true);
 		Assert.Equal (0, MissionComplete.missionCompleteBonus);
 		Assert.Equal (2750, PlayerPrefs.GetInt ("TotalCoins"));
-		Assert.Equal (12, PlayerPrefs.GetInt ("SelectMission"));
+		Assert.Equal (13, PlayerPrefs.GetInt ("SelectMission"));
+		Assert.Equal (1, PlayerPrefs.GetInt ("Level14"));
+
+		PlayerPrefs.SetInt ("SelectMission", 15);
+		panel.SetActive (false);
+		panel.SetActive (true);
+		Assert.Equal (15, PlayerPrefs.GetInt ("SelectMission"));
+		Assert.Equal (0, PlayerPrefs.GetInt ("Level17"));
 	}
 
 	[Fact]
@@ -427,7 +447,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Dog_InAttackModeFollowsTheFollowPointWhileTheEnemyIsFar ()
+	public void Dog_InAttackModeFollowsTheFollowPointWhileTheEnemyIsFarOrGone ()
 	{
 		Play ();
 		var dog = GameObject.Find ("Dog");
@@ -437,10 +457,16 @@ public class GameTests
 		Host.Run (8);
 		Assert.Equal ("idle1", dog.GetComponent<Animation> ().clip);
 		Assert.True (Vector3.Distance (At ("Dog"), At ("followPoint")) <= 1.5f);
+
+		UnityEngine.Object.Destroy (GameObject.Find ("Enemy"));
+		UnityEngine.Object.Destroy (GameObject.Find ("Animal"));
+		Move ("Player_", -20, 15);
+		Host.Run (8);
+		Assert.True (Vector3.Distance (At ("Dog"), At ("followPoint")) <= 1.5f);
 	}
 
 	[Fact]
-	public void Ally_WalksWithTheWalkingPlayer_RunsOtherwise_StandsByNear_StopsOnMissionComplete ()
+	public void Ally_CatchesUpFromAfar_WalksWithTheWalkingPlayer_RunsOtherwise_StandsByNear_StopsOnMissionComplete ()
 	{
 		Play ();
 		var ally = GameObject.Find ("Ally").GetComponent<Animation> ();

@@ -12,8 +12,8 @@ public class GameManager : MonoBehaviour {
 		if (ModeSelection.gameMode == "EndlessMode") 
 		{
 		
-			// A fresh order is drawn only while SelectLevel is 0, as the main menu sets it.
-			if(PlayerPrefs.GetInt("SelectLevel") == 0)
+			// A fresh order is drawn only when there is none, as the main menu leaves it.
+			if(randomNumbers == null)
 			{
 				DecimalRandomGenerate(10);
 			}

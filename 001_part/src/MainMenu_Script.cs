@@ -11,10 +11,11 @@ public class MainMenu_Script : MonoBehaviour
 	{
 
 		Chartboost.cacheInterstitial (CBLocation.Default);
-		// Zeroing SelectLevel and levelCounter makes the next endless run draw a new mission
-		// order.
+		// Zeroing SelectLevel and levelCounter and dropping the order makes the next endless run
+		// draw a new mission order.
 		PlayerPrefs.SetInt ("SelectLevel", 0);
 		GameManager.levelCounter = 0;
+		GameManager.randomNumbers = null;
 	}
 
 

@@ -56,8 +56,8 @@ public class MissionComplete : MonoBehaviour
 		
 		
 		// Advances SelectMission, then unlocks the next 1-based key: finishing index 2 sets
-		// SelectMission to 3 and Level4 to 1.
-		if (PlayerPrefs.GetInt ("SelectMission") < 12) {
+		// SelectMission to 3 and Level4 to 1. The last of the 16 missions, index 15, has no next.
+		if (PlayerPrefs.GetInt ("SelectMission") < 15) {
 			// A later Restart in mission mode therefore loads the next mission, since the game
 			// screen reads SelectMission on start.
 			PlayerPrefs.SetInt ("SelectMission", PlayerPrefs.GetInt ("SelectMission") + 1);

@@ -39,9 +39,9 @@ public class dogAI : MonoBehaviour {
 		target = GameObject.FindWithTag("followPoint").transform;
 		player = GameObject.Find("Player_").transform;
 		if (enemy == null) {
-			// 20 is not above 20, so the follow branch stays off until a new enemy distance is
-			// measured.
-			enemyDistance = 20;
+			// Above 20, so in attack mode the dog follows the follow point until an enemy is found
+			// and its distance measured.
+			enemyDistance = 21;
 			if (GameObject.FindGameObjectsWithTag("Enemy").Length > 0) enemy = GameObject.FindWithTag("Enemy").transform;
 		}
 	}

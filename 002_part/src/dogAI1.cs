@@ -20,14 +20,14 @@ public class dogAI1 : MonoBehaviour {
 		myTransform = transform; // cache transform data for easy access/preformance
 	}
 	void Start (){
-		// Every 0.1 s; all three tagged objects must exist or .transform throws.
+		// Every 0.1 s; the followPoint and Player tagged objects must exist or .transform throws.
 		InvokeRepeating("findTarget", 0, 0.1f );
 	}
 	
 	void findTarget(){
 		target = GameObject.FindWithTag("followPoint").transform;
 		dog = GameObject.FindWithTag("Player").transform;
-		enemyface = GameObject.FindWithTag("Enemy").transform;
+		if (GameObject.FindGameObjectsWithTag("Enemy").Length > 0) enemyface = GameObject.FindWithTag("Enemy").transform;
 	}
 
 	void LateUpdate () {
@@ -40,7 +40,7 @@ public class dogAI1 : MonoBehaviour {
 					myTransform.rotation = Quaternion.Slerp(myTransform.rotation, 
 				 						Quaternion.LookRotation(target.position - myTransform.position), 
 				 						rotationSpeed * Time.deltaTime);
-				 }else if ((d <= range) && (d > stop)){
+				 }else if (d > stop){
 				 	// Walk at 4 while the Player-tagged object plays its walk clip, otherwise run
 				 	// at 10.
 				 	if (((Animation)dog.GetComponent(typeof(Animation))).GetComponent<Animation>().IsPlaying("walk")){
@@ -53,6 +53,8 @@ public class dogAI1 : MonoBehaviour {
 					myTransform.rotation = Quaternion.Slerp(myTransform.rotation, 
 				 						Quaternion.LookRotation(target.position - myTransform.position), 
 				 						rotationSpeed * Time.deltaTime);
+					// More than 5 units behind, the ally catches up at 18.
+					if(d > 5) moveSpeed = 18;
 					myTransform.position += myTransform.forward * moveSpeed * Time.deltaTime;
 				}else if (d <= stop){
 					// Standby plays only once the position is unchanged since the previous frame.
@@ -64,8 +66,6 @@ public class dogAI1 : MonoBehaviour {
 				 						Quaternion.LookRotation(target.position - myTransform.position), 
 				 						rotationSpeed * Time.deltaTime);
 				}
-				
-				if(d > 5) moveSpeed = 18;		
 		}	
 		}
 		
