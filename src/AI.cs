@@ -41,10 +41,10 @@ public class AI : MonoBehaviour
               // added to get a world height.
               p.y = Terrain.activeTerrain.SampleHeight(transform.position) + Terrain.activeTerrain.transform.position.y;
               transform.position = p;
-                float stopps = Vector3.Distance(myTransform.position, targetobj.position);   //I used this in order to get the distance between the points.
+                float distanceToPoint = Vector3.Distance(myTransform.position, targetobj.position);   //I used this in order to get the distance between the points.
                 // stop is the arrival radius. At exactly stop this branch wins, so the else branch
                 // only runs when closer.
-                if (stopps >= stop)
+                if (distanceToPoint >= stop)
                 {
                     // Slerp clamps t to 1. At 120 and 60 fps, t is about 2, so the turn is
                     // effectively instant each frame.
@@ -53,7 +53,7 @@ public class AI : MonoBehaviour
                     myTransform.position += myTransform.forward * moveSpeed * Time.deltaTime;
                     
                 }
-                else if (stopps <= stop)
+                else if (distanceToPoint <= stop)
                 {
                     // Advances to the next point until the last one. Reaching the last point
                     // destroys the walker.

@@ -15,7 +15,7 @@ public class GameManager : MonoBehaviour {
 			// A fresh order is drawn only when there is none, as the main menu leaves it.
 			if(randomNumbers == null)
 			{
-				DecimalRandomGenerate(10);
+				GenerateRandomOrder(10);
 			}
 			for (int i = 0; i < 10; i++) 
 			{
@@ -38,7 +38,7 @@ public class GameManager : MonoBehaviour {
 	/// Fills randomNumbers with 0..genPos-1 in random order; a repeated draw steps i back to retry
 	/// that slot.
 	/// </summary>
-	void DecimalRandomGenerate(int genPos)  // to generate nonrepeting mission numbers
+	void GenerateRandomOrder(int genPos)  // to generate nonrepeting mission numbers
 	{
 		randomNumbers = new int[genPos];
 		for (int i = 0; i < randomNumbers.Length; i++) 

@@ -118,7 +118,7 @@ public class GuiController : MonoBehaviour {
 		{
 			
 			currentWord = null;
-			PlayerPrefs.SetInt("SelectDog",PlayerSelection_Script.BIKEIndex);
+			PlayerPrefs.SetInt("SelectDog",PlayerSelection_Script.dogIndex);
 			Time.timeScale = 1;
 			pause = false;
 			gameOver = false;
@@ -143,7 +143,7 @@ public class GuiController : MonoBehaviour {
 		/// <summary>
 		/// Polled every frame from Update; gameOver wins when both flags are set.
 		/// </summary>
-		void GameManager ()
+		void CheckGameEnd ()
 		{
 			if (gameOver) {
 				
@@ -306,7 +306,7 @@ public class GuiController : MonoBehaviour {
 			missionBonusText.text = MissionComplete.missionCompleteBonus+"";
 			totalScoreText.text = PlayerPrefs.GetInt("TotalCoins")+"";
 			
-			GameManager ();
+			CheckGameEnd ();
 		}
 		
 		

@@ -20,7 +20,7 @@ public class LevelSelection_Script : MonoBehaviour {
 	// Use this for initialization
 	void Start () 
 	{
-		// Starts with every unlocked button hidden; LevelHandler shows those whose flag is set.
+		// Starts with every unlocked button hidden; ShowUnlockedLevels shows those whose flag is set.
 		for (int i = 0; i < UnLockedButton.Length; i++) 
 		{
 			UnLockedButton[i].SetActive(false);
@@ -33,10 +33,10 @@ public class LevelSelection_Script : MonoBehaviour {
 	void Update () 
 	{
 		// Polled every frame; both button arrays need at least 16 entries or indexing throws.
-		LevelHandler ();
+		ShowUnlockedLevels ();
 	}
 
-	void LevelHandler ()
+	void ShowUnlockedLevels ()
 	{
 		
 		// GetInt returns 0 for a missing key, so mission 1 is open on a fresh install.

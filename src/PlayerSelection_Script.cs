@@ -2,11 +2,11 @@ using UnityEngine;
 
 /// <summary>
 /// The dog selection screen: Next and Previous step round the dogs, showing only the chosen one;
-/// GuiController saves BIKEIndex as SelectDog.
+/// GuiController saves dogIndex as SelectDog.
 /// </summary>
 public class PlayerSelection_Script : MonoBehaviour
 {
-	public static int BIKEIndex;
+	public static int dogIndex;
 
 	public GameObject[] dogs;
 	public GameObject modeSelection;
@@ -21,12 +21,12 @@ public class PlayerSelection_Script : MonoBehaviour
 		switch (btnName) 
 		{
 		case "Next":
-			BIKEIndex = (BIKEIndex + 1) % dogs.Length;
+			dogIndex = (dogIndex + 1) % dogs.Length;
 			ShowDog ();
 			break;
 
 		case "Previous":
-			BIKEIndex = (BIKEIndex + dogs.Length - 1) % dogs.Length;
+			dogIndex = (dogIndex + dogs.Length - 1) % dogs.Length;
 			ShowDog ();
 			break;
 
@@ -41,7 +41,7 @@ public class PlayerSelection_Script : MonoBehaviour
 	{
 		for (int i = 0; i < dogs.Length; i++) 
 		{
-			dogs[i].SetActive (i == BIKEIndex);
+			dogs[i].SetActive (i == dogIndex);
 		}
 	}
 }

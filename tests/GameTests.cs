@@ -20,7 +20,7 @@ public class GameTests
 		PlayerPrefs.DeleteAll ();
 		Time.timeScale = 1;
 		Host.quit = false;
-		PlayerSelection_Script.BIKEIndex = 0;
+		PlayerSelection_Script.dogIndex = 0;
 		GameManager.levelCounter = 0;
 		GameManager.randomNumbers = null;
 		Console.SetOut (output);
@@ -97,11 +97,11 @@ public class GameTests
 		Menu ("DogSelection");
 		var selection = Get<PlayerSelection_Script> ("DogSelection");
 		selection.BtnController ("Previous");
-		Assert.Equal (2, PlayerSelection_Script.BIKEIndex);
+		Assert.Equal (2, PlayerSelection_Script.dogIndex);
 		Assert.True (Shown ("Husky"));
 		Assert.False (Shown ("Beagle") || Shown ("Shepherd"));
 		selection.BtnController ("Next");
-		Assert.Equal (0, PlayerSelection_Script.BIKEIndex);
+		Assert.Equal (0, PlayerSelection_Script.dogIndex);
 		Assert.True (Shown ("Beagle"));
 		Assert.False (Shown ("Husky"));
 
@@ -326,7 +326,7 @@ public class GameTests
 	[Fact]
 	public void Caution_IsTypedOnceKicksOnLevelTwoThenStartsTheEnemy ()
 	{
-		PlayerSelection_Script.BIKEIndex = 2;
+		PlayerSelection_Script.dogIndex = 2;
 		Play ();
 		PlayerPrefs.SetInt ("SelectLevel", 2);
 		var player = GameObject.Find ("Player_").GetComponent<Animator> ();
