@@ -54,7 +54,7 @@ public class dogAI : MonoBehaviour {
 				var d = Vector3.Distance(myTransform.position, target.position);
 				moveSpeed = 3.5f;
 			if (d > stop){
-				((Animation) GetComponent (typeof(Animation))).CrossFade ("run");
+				GetComponent<Animation> ().CrossFade ("run");
 				myTransform.rotation = Quaternion.Slerp(myTransform.rotation, 
 				 						Quaternion.LookRotation(target.position - myTransform.position), 
 				 						rotationSpeed * Time.deltaTime);
@@ -63,7 +63,7 @@ public class dogAI : MonoBehaviour {
 				// lastPos is null until first stored; idle plays only once the dog is unmoved
 				// since the previous frame.
 				if (lastPos is Vector3 && myTransform.position == (Vector3)lastPos){
-					((Animation) GetComponent (typeof(Animation))).CrossFade ("idle1");
+					GetComponent<Animation> ().CrossFade ("idle1");
 				}
 				lastPos = myTransform.position;
 				myTransform.rotation = Quaternion.Slerp(myTransform.rotation, 
@@ -71,7 +71,7 @@ public class dogAI : MonoBehaviour {
 				 						rotationSpeed * Time.deltaTime);
 			}
 			
-			((AudioSource)gameObject.GetComponent (typeof(AudioSource))).enabled = false;
+			gameObject.GetComponent<AudioSource> ().enabled = false;
 			}
 			
 		}
@@ -82,7 +82,7 @@ public class dogAI : MonoBehaviour {
 				if (enemy){
 					var e = Vector3.Distance(myTransform.position, enemy.position);
 					if ((e > 1) && !attack){
-						((Animation) GetComponent (typeof(Animation))).CrossFade ("run");
+						GetComponent<Animation> ().CrossFade ("run");
 						myTransform.rotation = Quaternion.Slerp(myTransform.rotation, 
 				 								Quaternion.LookRotation(enemy.position - myTransform.position), 
 				 								rotationSpeed * Time.deltaTime);
@@ -91,7 +91,7 @@ public class dogAI : MonoBehaviour {
 						myTransform.position += myTransform.forward * moveSpeed * Time.deltaTime * 0.4244f;
 						moveSpeed = 10;
 						
-						((AudioSource)gameObject.GetComponent (typeof(AudioSource))).enabled = false;
+						gameObject.GetComponent<AudioSource> ().enabled = false;
 					}else if ((e > 0) && (e < 1)){
 						attack = true;
 						 
@@ -99,12 +99,12 @@ public class dogAI : MonoBehaviour {
 							myTransform.rotation = Quaternion.Slerp(myTransform.rotation, 
 				 							Quaternion.LookRotation(enemy.position - myTransform.position), 
 				 							rotationSpeed * Time.deltaTime);
-							((Animation) GetComponent (typeof(Animation))).CrossFade ("Attack");
+							GetComponent<Animation> ().CrossFade ("Attack");
 							// Attack sound is enabled only while the pause panel is hidden.
 							if (!pausePanel.activeSelf){
-								((AudioSource)gameObject.GetComponent (typeof(AudioSource))).enabled = true;
+								gameObject.GetComponent<AudioSource> ().enabled = true;
 							}else {
-								((AudioSource)gameObject.GetComponent (typeof(AudioSource))).enabled = false;
+								gameObject.GetComponent<AudioSource> ().enabled = false;
 							}
 			}
 					}

@@ -43,12 +43,12 @@ public class dogAI1 : MonoBehaviour {
 				 }else if (d > stop){
 				 	// Walk at 4 while the Player-tagged object plays its walk clip, otherwise run
 				 	// at 10.
-				 	if (((Animation)dog.GetComponent(typeof(Animation))).GetComponent<Animation>().IsPlaying("walk")){
+				 	if (dog.GetComponent<Animation>().IsPlaying("walk")){
 				 		moveSpeed = 4;
-				 		((Animation) GetComponent (typeof(Animation))).CrossFade ("Walk");
+				 		GetComponent<Animation> ().CrossFade ("Walk");
 				 	}else {
 				 		moveSpeed = 10;
-				 		((Animation) GetComponent (typeof(Animation))).CrossFade ("Run");
+				 		GetComponent<Animation> ().CrossFade ("Run");
 					}
 					myTransform.rotation = Quaternion.Slerp(myTransform.rotation, 
 				 						Quaternion.LookRotation(target.position - myTransform.position), 
@@ -59,7 +59,7 @@ public class dogAI1 : MonoBehaviour {
 				}else if (d <= stop){
 					// Standby plays only once the position is unchanged since the previous frame.
 					if (lastPos is Vector3 && myTransform.position == (Vector3)lastPos){
-						((Animation) GetComponent (typeof(Animation))).CrossFade ("Standby");
+						GetComponent<Animation> ().CrossFade ("Standby");
 					}
 				lastPos = myTransform.position;
 				myTransform.rotation = Quaternion.Slerp(myTransform.rotation, 

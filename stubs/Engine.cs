@@ -86,7 +86,6 @@ namespace UnityEngine
 		}
 
 		public T GetComponent<T> () => components.Where (c => !c.dead).OfType<T> ().FirstOrDefault ();
-		public Component GetComponent (Type type) => components.FirstOrDefault (c => !c.dead && type.IsInstanceOfType (c));
 		public T[] GetComponents<T> () => components.Where (c => !c.dead).OfType<T> ().ToArray ();
 
 		public static GameObject Find (string name) => Host.objects.FirstOrDefault (o => o.name == name && o.activeInHierarchy);
@@ -101,7 +100,6 @@ namespace UnityEngine
 		public Transform transform => gameObject.transform;
 		public string tag => gameObject.tag;
 		public T GetComponent<T> () => gameObject.GetComponent<T> ();
-		public Component GetComponent (Type type) => gameObject.GetComponent (type);
 
 		// Calls the script's own message method of that name, if it has one; an exception is logged, as the engine does.
 		internal void Send (string method, params object[] args)
