@@ -22,8 +22,7 @@ public class MainMenu_Script : MonoBehaviour
 	void Start ()
 	{
 
-		// -1 is SleepTimeout.NeverSleep, keeping the screen on.
-		Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		GameObject.Find ("Admob").GetComponent<GoogleMobileAdsDemoScript> ().RequestInterstitial ();
 		Chartboost.showInterstitial (CBLocation.Default);
 	}
