@@ -25,7 +25,6 @@ public class AI : MonoBehaviour
             index = 0;
             currentPoint = Points[index];
             targetobj = currentPoint.transform;
-            Vector3 pos = Vector3.zero;
             gameObject.GetComponent<Animator>().SetBool("run", true);
        
         }

@@ -17,7 +17,7 @@ public class GameManager : MonoBehaviour {
 			{
 				GenerateRandomOrder(10);
 			}
-			for (int i = 0; i < 10; i++) 
+			for (int i = 0; i < randomNumbers.Length; i++) 
 			{
 				Debug.Log(randomNumbers[i]);
 			}
@@ -45,9 +45,7 @@ public class GameManager : MonoBehaviour {
 		{
 			bool revalue = false;
 
-			int temp = UnityEngine.Random.Range(0, genPos);
-
-			randomNumbers[i] = temp;
+			randomNumbers[i] = UnityEngine.Random.Range(0, genPos);
 			
 			for (int j = 0; j < i; j++) 
 			{

@@ -361,7 +361,7 @@ public class GuiController : MonoBehaviour {
 				// timeScale survives scene loads, so it is reset first or a paused game would load
 				// frozen.
 				Time.timeScale = 1;
-				UnityEngine.SceneManagement.SceneManager.LoadScene (UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+				SceneManager.LoadScene (SceneManager.GetActiveScene().name);
 			} else if (btnName == "Menu")
 			{
 				Time.timeScale = 1;
